@@ -21,7 +21,7 @@ namespace QthManager.Tests
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    (form.AcceptButton as Button)?.PerformClick();
+                    form.AcceptButton?.PerformClick();
                 }
             };
             timer.Start();
