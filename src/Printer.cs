@@ -69,6 +69,7 @@ namespace QthManager
             }
 
             e.Graphics.DrawImage(bmp, grabArea);
+            bmp.Dispose();
         }
 
         private static Bitmap Bitmap(Control control)
