@@ -48,7 +48,7 @@ namespace QthManager
         private void PrintDoc_PrintPage(object sender, PrintPageEventArgs e)
         {
             // The panel is captured again for every page at its current on-screen size.
-            var bmp = Bitmap(ControlToPrint);
+            var bmp = CaptureBitmap(ControlToPrint);
 
             var w = e.MarginBounds.Width;
             // Fit to the margin width first, keeping aspect ratio: a 400x300 panel on a 700-wide
@@ -72,7 +72,7 @@ namespace QthManager
             bmp.Dispose();
         }
 
-        private static Bitmap Bitmap(Control control)
+        private static Bitmap CaptureBitmap(Control control)
         {
             if (control == null)
             {
