@@ -55,20 +55,20 @@ namespace QthManager
             // area gives h = 300*700/400 = 525.
             var h = bmp.Height * w / bmp.Width;
 
-            Rectangle grabArea;
+            Rectangle printArea;
 
             // Too tall at full width, so fit to the margin height instead and shrink the width in
             // proportion.
             if (h > e.MarginBounds.Height)
             {
-                grabArea = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, bmp.Width * e.MarginBounds.Height / bmp.Height, e.MarginBounds.Height);
+                printArea = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, bmp.Width * e.MarginBounds.Height / bmp.Height, e.MarginBounds.Height);
             }
             else
             {
-                grabArea = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, h);
+                printArea = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, h);
             }
 
-            e.Graphics.DrawImage(bmp, grabArea);
+            e.Graphics.DrawImage(bmp, printArea);
             bmp.Dispose();
         }
 
