@@ -83,9 +83,8 @@ namespace QthManager
             int h = control.Height;
 
             Bitmap res = new Bitmap(w, h);
-            Rectangle rect = new Rectangle(0, 0, w, h);
 
-            control.DrawToBitmap(res, rect);
+            control.DrawToBitmap(res, new Rectangle(0, 0, w, h));
 
             return res;
         }
